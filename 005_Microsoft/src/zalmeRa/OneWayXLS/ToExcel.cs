@@ -1,0 +1,183 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using Microsoft.Office.Interop.Excel;
+using Mindjet.MindManager.Interop;
+using System.Windows.Forms;
+using System.Collections;
+
+namespace zalmeRa.OneWayXLS
+{
+	public class ToExcel {
+
+        Worksheet xlProjectsheet;
+
+		// Store a reference to the activated document object.
+		private Document mmDocument;
+
+		// Storing Resources
+		Hashtable Resources;
+
+		private frmProgress ProgressForm;
+
+		private bool isTrial;
+
+		//
+		// Generate Excel Document
+		//
+		private int GenerateTopics(Topic mmParentTopic, int TopicLevel, int RowNumber) {
+
+		string Resource;
+		int ResourceObject;
+		float PercentComplete;
+		int Duration;
+		string Priority;
+		string StartDate;
+		string EndDate;
+
+		string Comments;
+
+		int NewRowNumber = RowNumber;
+		int TopicCount = mmParentTopic.AllSubTopics.Count;
+		Topic currTopic;
+		Microsoft.Office.Interop.Excel.Range corners;
+
+			// Enumerate through all children topics
+			for (int i = 1; i <= TopicCount; i++) {
+				if (TopicLevel == 1) {
+					ProgressForm.SetStep();
+				}
+
+				// Obtain reference to child topic by its index.
+				currTopic = mmParentTopic.AllSubTopics[i];
+
+				// Check if filtered or trial version
+				if (isTrial ? (RowNumber <= 15) : (!currTopic.Filtered)) {
+
+					RowNumber++;
+
+					// Get topic text
+					string myValue = currTopic.Text;
+
+					// Get some stuff
+					PercentComplete = currTopic.Task.Complete;
+					Priority = currTopic.Task.Priority.ToString();
+							Duration = currTopic.Task.DurationInHours;
+					Resource = currTopic.Task.Resources;
+					StartDate = currTopic.Task.StartDate.ToString();
+					EndDate = currTopic.Task.DueDate.ToString();
+
+					// Get topic notes
+					Comments = currTopic.Notes.Text;
+
+					// Write to Excel
+					ProgressForm.SetStatus("Adding '" + currTopic.Text + "'");
+					
+					string A1Cell = "A" + (RowNumber + 3).ToString();
+					corners = ((Worksheet)xlProjectsheet).get_Range(A1Cell, A1Cell);
+					corners.Value2 = myValue;
+
+					if (TopicLevel == 1) {
+						corners.Font.ColorIndex = 5;
+					}
+
+					if (TopicLevel < 3) {
+						corners.Font.Bold = true;
+					}
+					
+					if (StartDate.ToString() != "12/30/1899 12:00:00 AM") {
+						string B1Cell = "B" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(B1Cell, B1Cell);
+						corners.Value2 = currTopic.Task.StartDate;
+					}
+					else {
+						string B1Cell = "B" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(B1Cell, B1Cell);
+						corners.Value2 = "-";
+					}
+
+					if (EndDate.ToString() != "12/30/1899 12:00:00 AM") {
+						string C1Cell = "C" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(C1Cell, C1Cell);
+						corners.Value2 = currTopic.Task.DueDate;
+					}
+					else {
+						string C1Cell = "C" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(C1Cell, C1Cell);
+						corners.Value2 = "-";
+					}
+
+					if (PercentComplete.ToString() != "-1") {
+						string D1Cell = "D" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(D1Cell, D1Cell);
+						corners.Value2 = currTopic.Task.Complete;
+					}
+					else {
+						string D1Cell = "D" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(D1Cell, D1Cell);
+						corners.Value2 = 0;
+					}
+
+					string E1Cell = "E" + (RowNumber + 3).ToString();
+					corners = ((Worksheet)xlProjectsheet).get_Range(E1Cell, E1Cell);
+					corners.Value2 = currTopic.Task.Priority;
+
+					string F1Cell = "F" + (RowNumber + 3).ToString();
+					corners = ((Worksheet)xlProjectsheet).get_Range(F1Cell, F1Cell);
+					corners.Value2 = currTopic.Task.DurationInHours;
+
+					Comments = Comments.Replace('\r', ' ');
+					if (Comments != "")
+					{
+						string A1CellG = "A" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(A1CellG, A1CellG);
+						corners.AddComment(Comments);
+						corners.Comment.Shape.TextFrame.AutoSize = true;
+					}
+
+					if (Resource != "") {
+						// get the resource
+						int CommaPos = Resource.IndexOf(',');
+						if (CommaPos > 0) {
+							Resource = Resource.Substring(0, CommaPos);
+						}
+
+						// Do we have a record of this resource
+						if (Resources.ContainsKey(Resource)) {
+							ResourceObject = Convert.ToInt32(Resources[Resource]);
+						}
+						else {
+							ResourceObject = Resources.Count + 5;
+							Resources.Add(Resource, ResourceObject);
+						}
+						string G1Cell = "G" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(G1Cell, G1Cell);
+						corners.Interior.ColorIndex = ResourceObject;
+
+						corners.Value2 = currTopic.Task.Resources;
+
+					}
+					else {
+						string G1Cell = "G" + (RowNumber + 3).ToString();
+						corners = ((Worksheet)xlProjectsheet).get_Range(G1Cell, G1Cell);
+						corners.Value2 = "-";
+					}
+				}
+
+				// Subtopics of topic
+				if (TopicLevel <= 8) {
+					RowNumber = GenerateTopics(currTopic, TopicLevel + 1, RowNumber);
+				}
+			}
+
+			if (RowNumber > NewRowNumber && TopicLevel > 1)
+			{
+				corners = xlProjectsheet.get_Range(NewRowNumber + 4 + ":" + (RowNumber + 3), Type.Missing);
+				corners.Group(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+			}
+			return RowNumber;
+		}
+
+	}
+
+}
