@@ -71,6 +71,16 @@ namespace zalmeRa.TwoWayXLS
 
         #region IDTExtensibility2 Members
 
+        public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref System.Array custom)
+        {
+            mmApplication = (Mindjet.MindManager.Interop.Application)application;
+            addInInstance = addInInst;
+            cyteZa.Ribbon cyteZaRibbon = new cyteZa.Ribbon(mmApplication, AddInName);
+            mmCommand = cyteZaRibbon.CreateCommand(AddInName, "cyteZa!2Way XLS add-in", false);
+            mmCommand.Click += mmCommand_Click;
+            mmCommand.UpdateState += mmCommand_UpdateState;
+        }
+
         public void OnDisconnection(ext_DisconnectMode disconnectMode, ref System.Array custom)
         {
             // Clearing the references lets the COM objects be released once the host unloads the

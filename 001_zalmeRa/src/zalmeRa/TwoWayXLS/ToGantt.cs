@@ -86,7 +86,7 @@ namespace zalmeRa.TwoWayXLS
                 TimeSpan ts = ActEndD.Subtract(ActStartD);
                 DurationDays = Convert.ToInt32(Math.Ceiling(ts.TotalDays));
 
-                if (ActStartD > lib.MinimumDate && ActEndD > lib.MinimumDate)
+                if (ActStartD > ExcelHelpers.MinimumDate && ActEndD > ExcelHelpers.MinimumDate)
                 {
                     xlButton1 = xlButtons.Add(0, (i + 3) * 11.25, 22.5, 11.25);
                     xlButton1.Height = 11.25;
@@ -116,7 +116,7 @@ namespace zalmeRa.TwoWayXLS
                 xlGanttSheet.Cells[(i + 3), 2].Formula = "=$M" + (i + 3) + "-$L" + (i + 3) + "+$P4";
                 xlGanttSheet.Cells[(i + 3), 6].Formula = "=$B" + (i + 3) + "+$D" + (i + 3);
 
-                if (ActStartD > lib.MinimumDate && ActEndD > lib.MinimumDate)
+                if (ActStartD > ExcelHelpers.MinimumDate && ActEndD > ExcelHelpers.MinimumDate)
                 {
                     xlProjectsheet.Cells[(i + 3), 2].Formula = "='Gantt Chart'!$B$" + (i + 3);
                     xlProjectsheet.Cells[(i + 3), 3].Formula = "='Gantt Chart'!$F$" + (i + 3);

@@ -49,6 +49,30 @@ namespace zalmeRa.TwoWayXLS
             Format();
         }
 
+        /// <summary>
+        /// Starts Excel with a new workbook whose first sheet becomes the project sheet "Project",
+        /// the name that the Gantt chart and timesheet formulas refer to, with the column headings
+        /// in row 3.
+        /// </summary>
+        void Create()
+        {
+            ProgressForm.SetStep();
+            ProgressForm.SetStatus("Creating project sheet");
+
+            xlApplication = new Microsoft.Office.Interop.Excel.Application();
+            xlApplication.Visible = true;
+            xlWorkbook = xlApplication.Workbooks.Add(Type.Missing);
+            xlProjectsheet = (Worksheet)xlWorkbook.Worksheets[1];
+            xlProjectsheet.Name = "Project";
+
+            string[] Headings = { "Topic", "Start date", "Due date", "Complete (%)", "Priority", "Duration (hours)", "Resources" };
+            for (int i = 0; i < Headings.Length; i++)
+            {
+                xlProjectsheet.Cells[3, i + 1].Value2 = Headings[i];
+            }
+            xlProjectsheet.Range["A3", "G3"].Font.Bold = true;
+        }
+
         void Fill()
         {
             String TopicText;
@@ -125,7 +149,7 @@ namespace zalmeRa.TwoWayXLS
                         xlProjectsheet.Cells[RowNumber + 3, 1].Font.Bold = true;
                     }
 
-                    if (t_startdate > lib.MinimumDate)
+                    if (t_startdate > ExcelHelpers.MinimumDate)
                     {
                         xlProjectsheet.Cells[RowNumber + 3, 2].Value2 = t_startdate;
                         if (t_startdate < minDate || minDate == DateTime.MinValue) minDate = t_startdate;
@@ -135,7 +159,7 @@ namespace zalmeRa.TwoWayXLS
                         xlProjectsheet.Cells[RowNumber + 3, 2].Value2 = 0;
                     }
 
-                    if (t_enddate > lib.MinimumDate)
+                    if (t_enddate > ExcelHelpers.MinimumDate)
                     {
                         xlProjectsheet.Cells[RowNumber + 3, 3].Value2 = t_enddate;
                         if (t_enddate > maxDate || maxDate == DateTime.MinValue) maxDate = t_enddate;
@@ -160,7 +184,7 @@ namespace zalmeRa.TwoWayXLS
 
                     if (t_resources != "")
                     {
-                        String resource = lib.GetResourceTaskManager(t_resources);
+                        String resource = ExcelHelpers.GetResourceTaskManager(t_resources);
                         Object col;
                         int ColIndex;
                         

@@ -147,7 +147,7 @@ namespace zalmeRa.TwoWayXLS
             CurrentWorksheet.Cells[CurrentTimesheetRow + 3, 2].Value2 = " ";
 
             // Row total
-            CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 4].Formula = "=SUM(C" + (CurrentTimesheetRow + 3) + ":" + lib.ColumnLetter(MonthCount + 2) + (CurrentTimesheetRow + 3);
+            CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 4].Formula = "=SUM(C" + (CurrentTimesheetRow + 3) + ":" + ExcelHelpers.ColumnLetter(MonthCount + 2) + (CurrentTimesheetRow + 3);
 
             // Copy Duration
             string DurationFormula = "=Project!F" + (CurrentRow + 4);
@@ -161,6 +161,36 @@ namespace zalmeRa.TwoWayXLS
             CurrentTimesheet.RowCount += 1;
         }
 
+        /// <summary>
+        /// Adds a sheet for the resource after the last sheet, with the headings in row 2: task,
+        /// description, one column per month from MinDate, total, duration and due date.
+        /// </summary>
+        private Timesheet CreateTimesheet(string Resource)
+        {
+            Timesheet NewTimesheet = new Timesheet();
+            string CleanResource = CleanResourceName(Resource);
+
+            NewTimesheet.xlWorksheet = (Worksheet)xlWorkbook.Worksheets.Add(Type.Missing, xlWorkbook.Worksheets[xlWorkbook.Worksheets.Count], Type.Missing, Type.Missing);
+            NewTimesheet.xlWorksheet.Name = CleanResource;
+
+            Worksheet CurrentWorksheet = NewTimesheet.xlWorksheet;
+            CurrentWorksheet.Cells[2, 1].Value2 = "Task";
+            CurrentWorksheet.Cells[2, 2].Value2 = "Description";
+            for (int Month = 0; Month <= MonthCount; Month++)
+            {
+                CurrentWorksheet.Cells[2, Month + 3].Value2 = MinDate.AddMonths(Month);
+                CurrentWorksheet.Cells[2, Month + 3].NumberFormat = "mmm-yyyy";
+            }
+            CurrentWorksheet.Cells[2, MonthCount + 4].Value2 = "Total";
+            CurrentWorksheet.Cells[2, MonthCount + 5].Value2 = "Duration";
+            CurrentWorksheet.Cells[2, MonthCount + 6].Value2 = "Due date";
+            CurrentWorksheet.Rows[2].Font.Bold = true;
+
+            NewTimesheet.RowCount = 0;
+            Timesheets.Add(CleanResource, NewTimesheet);
+            return NewTimesheet;
+        }
+
         private void FinalizeTimesheet(Timesheet CurrentTimesheet)
         {
             Worksheet CurrentWorksheet;
@@ -172,11 +202,11 @@ namespace zalmeRa.TwoWayXLS
             CurrentWorksheet.Rows[CurrentTimesheetRow + 3].Interior.ColorIndex = 36;
             CurrentWorksheet.Rows[CurrentTimesheetRow + 3].Font.Bold = true;
             string FormulaRange;
-            FormulaRange = "=SUM(" + lib.ColumnLetter(MonthCount + 3) + "3:" + lib.ColumnLetter(MonthCount + 3) + (CurrentTimesheetRow + 2);
+            FormulaRange = "=SUM(" + ExcelHelpers.ColumnLetter(MonthCount + 3) + "3:" + ExcelHelpers.ColumnLetter(MonthCount + 3) + (CurrentTimesheetRow + 2);
             CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 4].Formula = FormulaRange;
 
             // Duration
-            FormulaRange = "=SUM(" + lib.ColumnLetter(MonthCount + 4) + "3:" + lib.ColumnLetter(MonthCount + 4) + (CurrentTimesheetRow + 2);
+            FormulaRange = "=SUM(" + ExcelHelpers.ColumnLetter(MonthCount + 4) + "3:" + ExcelHelpers.ColumnLetter(MonthCount + 4) + (CurrentTimesheetRow + 2);
             CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 5].Formula = FormulaRange;
 
             CurrentTimesheet.xlWorksheet.Cells[CurrentTimesheetRow + 4, 1].Value2 = "Present date";
@@ -184,7 +214,7 @@ namespace zalmeRa.TwoWayXLS
             CurrentWorksheet.Rows[CurrentTimesheetRow + 4].Font.Bold = true;
             CurrentWorksheet.Cells[CurrentTimesheetRow + 4, 2].Formula = "=TODAY()";
 
-            CurrentWorksheet.Range["A2", lib.ColumnLetter(MonthCount + 5) + (CurrentTimesheetRow + 3)].Cells.Borders.LineStyle = XlLineStyle.xlContinuous;
+            CurrentWorksheet.Range["A2", ExcelHelpers.ColumnLetter(MonthCount + 5) + (CurrentTimesheetRow + 3)].Cells.Borders.LineStyle = XlLineStyle.xlContinuous;
         }
 
         private void ClearTimesheet(Timesheet CurrentTimesheet)

@@ -54,14 +54,14 @@ namespace zalmeRa.TwoWayXLS
 
           tempRange = (Range)xlProjectsheet.Cells[CurrentRow, 2];
           tempDate = DateTime.FromOADate((Convert.ToInt64(tempRange.Value2)));
-          if (tempDate > lib.MinimumDate && tempDate != topicToUpdate.Task.StartDate)
+          if (tempDate > ExcelHelpers.MinimumDate && tempDate != topicToUpdate.Task.StartDate)
           {
             topicToUpdate.Task.StartDate = tempDate;
           }
 
           tempRange = (Range)xlProjectsheet.Cells[CurrentRow, 3];
           tempDate = DateTime.FromOADate((Convert.ToInt64(tempRange.Value2)));
-          if (tempDate > lib.MinimumDate && tempDate != topicToUpdate.Task.DueDate)
+          if (tempDate > ExcelHelpers.MinimumDate && tempDate != topicToUpdate.Task.DueDate)
           {
             topicToUpdate.Task.DueDate = tempDate;
           }

@@ -57,6 +57,16 @@ namespace zalmeRa.VisualWebExport
             { }
         }
 
+        public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref System.Array custom)
+        {
+            mmApplication = (Application)application;
+            addInInstance = addInInst;
+            cyteZa.Ribbon h = new cyteZa.Ribbon(mmApplication, AddInName);
+            mmCommand = h.CreateCommand(AddInName, "cyteZa!Visual Web Export", false);
+            mmCommand.Click += mmCommand_Click;
+            mmCommand.UpdateState += mmCommand_UpdateState;
+        }
+
         public void OnDisconnection(ext_DisconnectMode disconnectMode, ref System.Array custom)
         {
             mmApplication = null;

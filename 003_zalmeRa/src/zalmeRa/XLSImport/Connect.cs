@@ -54,6 +54,19 @@ namespace zalmeRa.XLSImport
 			{;}
 		}
 		
+		#region Connection handler
+		/// <summary>Called when the Add-in is loaded.</summary>
+		public void OnConnection(object application, Extensibility.ext_ConnectMode connectMode, object addInInst, ref Array custom)
+		{
+			this.mmApplication = (Mindjet.MindManager.Interop.Application)application;
+			this.addInInstance = addInInst;
+			cyteZa.Ribbon r = new cyteZa.Ribbon(mmApplication, AddInName);
+			this.mmCommand = r.CreateCommand(AddInName, "cyteZa!XLS import", false);
+			this.mmCommand.Click += mmCommand_Click;
+			this.mmCommand.UpdateState += mmCommand_UpdateState;
+		}
+		#endregion
+		
 		#region Disconnection handler
 		/// <summary>Called when the Add-in is unloaded.</summary>
 		public void OnDisconnection(Extensibility.ext_DisconnectMode disconnectMode, ref Array custom)

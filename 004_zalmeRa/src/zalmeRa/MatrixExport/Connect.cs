@@ -54,6 +54,18 @@ namespace zalmeRa.MatrixExport
             catch { };
         }
 
+        /// <summary>Implements the OnConnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being loaded.</summary>
+        /// <seealso class="IDTExtensibility2" />
+        public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
+        {
+            mmApplication = (Mindjet.MindManager.Interop.Application)application;
+            addInInstance = addInInst;
+            cyteZa.Ribbon cyteZaRibbon = new cyteZa.Ribbon(mmApplication, AddInName);
+            mmCommand = cyteZaRibbon.CreateCommand(AddInName, "cyteZa!Matrix export", false);
+            mmCommand.Click += mmCommand_Click;
+            mmCommand.UpdateState += mmCommand_UpdateState;
+        }
+
         /// <summary>Implements the OnDisconnection method of the IDTExtensibility2 interface. Receives notification that the Add-in is being unloaded.</summary>
 		/// <param name="disconnectMode">Describes how the Add-in is being unloaded.</param>
 		/// <param name="custom">Array of parameters that are host application specific.</param>

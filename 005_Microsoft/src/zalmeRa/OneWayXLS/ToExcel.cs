@@ -5,6 +5,7 @@ using Microsoft.Office.Interop.Excel;
 using Mindjet.MindManager.Interop;
 using System.Windows.Forms;
 using System.Collections;
+using zalmeRa.TwoWayXLS;
 
 namespace zalmeRa.OneWayXLS
 {

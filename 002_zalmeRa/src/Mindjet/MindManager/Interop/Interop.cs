@@ -13,7 +13,6 @@ namespace Mindjet.MindManager.Interop {
 	/// </summary>
 	[ComImport()]
 	[Guid("4B6797A2-1507-4AC0-9002-5F852C4DFC41")]
-	[TypeIdentifier()]
 	public interface ICommand : ICallbackBase
 	{
 		
@@ -150,10 +149,8 @@ namespace Mindjet.MindManager.Interop {
 		}
 	}
 	
-	[TypeIdentifier("1e1d4af9-6640-49c1-a33b-8ce8b47c9785", "Mindjet.MindManager.Interop.ICommandEvents_ClickEventHandler")]
 	public delegate void ICommandEvents_ClickEventHandler();
 	
-	[TypeIdentifier("1e1d4af9-6640-49c1-a33b-8ce8b47c9785", "Mindjet.MindManager.Interop.ICommandEvents_UpdateStateEventHandler")]
 	public delegate void ICommandEvents_UpdateStateEventHandler([In, Out] ref bool pEnabled, [In, Out] ref bool pChecked);
 	
 	/// <summary>
@@ -161,7 +158,6 @@ namespace Mindjet.MindManager.Interop {
 	/// </summary>
 	[ComImport()]
 	[Guid("E9FB3F2D-1710-492B-987B-18DC000E8821")]
-	[TypeIdentifier()]
 	[DefaultMember("Item")]
 	public interface IControls : IEnumerable
 	{
@@ -177,7 +173,6 @@ namespace Mindjet.MindManager.Interop {
 
 	[ComImport()]
 	[Guid("C8574969-FEBE-45A4-970B-5DB65C70BCA0")]
-	[TypeIdentifier()]
 	[DefaultMember("Item")]
 	public interface IDocuments : IEnumerable
 	{
@@ -196,7 +191,6 @@ namespace Mindjet.MindManager.Interop {
 	/// <summary>
 	/// Values that represent dynamic menus in MindManager
 	/// </summary>
-	[TypeIdentifier("1e1d4af9-6640-49c1-a33b-8ce8b47c9785", "Mindjet.MindManager.Interop.MmDynamicMenu")]
 	public enum MmDynamicMenu : int
 	{
 		

@@ -9,7 +9,6 @@ namespace Microsoft.Office.Interop.Excel
 {
 	[ComImport]
 	[Guid("00020855-0000-0000-C000-000000000046")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	[DefaultMember("_Default")]
 	public interface Borders

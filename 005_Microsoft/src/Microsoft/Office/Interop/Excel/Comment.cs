@@ -7,7 +7,6 @@ namespace Microsoft.Office.Interop.Excel
 {
 	[ComImport]
 	[Guid("00024427-0000-0000-C000-000000000046")]
-	[TypeIdentifier]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface Comment
 	{
