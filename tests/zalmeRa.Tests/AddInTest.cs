@@ -72,7 +72,7 @@ namespace zalmeRa.Tests
 
         protected static T OpenForm<T>() where T : Form
         {
-            return Application.OpenForms.OfType<T>().SingleOrDefault();
+            return Application.OpenForms.OfType<T>().LastOrDefault();
         }
 
         /// <summary>Runs the action; each dialog it opens on the way is handed to answer, which closes it.</summary>
