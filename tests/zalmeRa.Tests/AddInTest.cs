@@ -1,8 +1,6 @@
-// What every test starts from: the installers' registry entries, an xdg-open that only writes
-// down what it was given, and helpers that reach the forms' controls and answer their dialogs.
+// What every test starts from: the installers' registry entries, and helpers that reach the
+// forms' controls and answer their dialogs.
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -16,22 +14,9 @@ namespace zalmeRa.Tests
 {
     public abstract class AddInTest : IDisposable
     {
-        /// <summary>Each line is what the fake xdg-open was asked to open.</summary>
-        protected static readonly string OpenedLog = Path.Combine(Path.GetTempPath(), "zalmeRa-opened.log");
-
         static AddInTest()
         {
             zalmeRa.Example.Host.Install();
-            string bin = Path.Combine(Path.GetTempPath(), "zalmeRa-bin");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + OpenedLog + "'\n");
-            Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-        }
-
-        protected AddInTest()
-        {
-            File.Delete(OpenedLog);
         }
 
         public void Dispose()
