@@ -25,10 +25,10 @@ namespace zalmeRa.Tests
         }
 
         /// <summary>What Start import does once the file dialogs have given the template and the spreadsheet.</summary>
-        private static void Import(string template, string spreadsheet, MM.Application application)
+        private static string Import(string template, string spreadsheet, MM.Application application)
         {
             Type import = typeof(zalmeRa.XLSImport.frmStart).Assembly.GetType("zalmeRa.XLSImport.XLSimport");
-            Activator.CreateInstance(import, template, spreadsheet, application, InstallDir("cyteZa!XLS Import"));
+            return MessageOf(() => Activator.CreateInstance(import, template, spreadsheet, application, InstallDir("cyteZa!XLS Import")));
         }
 
         private static string[] Items(Form start)
@@ -51,13 +51,13 @@ namespace zalmeRa.Tests
             MM.Application application = WithMap("");
             string spreadsheet = TempFile("tasks.xml", Spreadsheet), installDir = InstallDir("cyteZa!XLS Import");
 
-            Import(installDir + "\\import templates\\cell contents to topic notes (classic).xsl", spreadsheet, application);
+            Assert.Null(Import(installDir + "\\import templates\\cell contents to topic notes (classic).xsl", spreadsheet, application));
             MM.Topic central = application.ActiveDocument.VisibleCentralTopic;
             Assert.Equal("Tasks", central.Text);
             Assert.Equal(new[] { "Plan", "Build" }, central.AllSubTopics.Cast<MM.Topic>().Select(topic => topic.Text));
             Assert.Equal(new[] { "Ann\n3", "" }, central.AllSubTopics.Cast<MM.Topic>().Select(topic => topic.Notes.Text));
 
-            Import(installDir + "\\cyteZa!XLS Import.xsl", spreadsheet, application);
+            Assert.Null(Import(installDir + "\\cyteZa!XLS Import.xsl", spreadsheet, application));
             MM.Topic trialCentral = application.ActiveDocument.VisibleCentralTopic;
             Assert.NotSame(central, trialCentral);
             Assert.Equal(new[] { "Plan", "Build" }, trialCentral.AllSubTopics.Cast<MM.Topic>().Select(topic => topic.Text));
@@ -71,7 +71,7 @@ namespace zalmeRa.Tests
             MM.Document before = application.ActiveDocument;
             string broken = TempFile("broken.xml", "<Workbook><Worksheet>");
 
-            string message = MessageOf(() => Import(InstallDir("cyteZa!XLS Import") + "\\cyteZa!XLS Import.xsl", broken, application));
+            string message = Import(InstallDir("cyteZa!XLS Import") + "\\cyteZa!XLS Import.xsl", broken, application);
 
             Assert.StartsWith("An error occured importing the converted file", message);
             Assert.Same(before, application.ActiveDocument);

@@ -31,7 +31,7 @@ namespace zalmeRa.Tests
             frmStart start = new frmStart(application, installDir);
             Field<CheckBox>(start, "cbGantt").Checked = gantt;
             Field<CheckBox>(start, "cbTimesheets").Checked = timesheets;
-            Click(start, "btnStart");
+            Assert.Null(MessageOf(() => Click(start, "btnStart")));
             return OpenForm<frmController>();
         }
 
@@ -107,7 +107,7 @@ namespace zalmeRa.Tests
             MM.Application application = WithMap(Topics);
             application.ActiveDocument.VisibleCentralTopic.AllSubTopics[1].Filtered = true;
             frmController controller = new frmController(application, false, false, false);
-            controller.ToExcel();
+            Assert.Null(MessageOf(controller.ToExcel));
             Worksheet project = Sheet(controller, "Project");
 
             Assert.Equal(new object[] { "Sketch", "Build", null }, new[] { 4, 5, 6 }.Select(row => project.Cells[row, 1].Value2));
@@ -129,7 +129,7 @@ namespace zalmeRa.Tests
             Assert.Equal(Date(2026, 1, 5), project.Cells[4, 2].Value2);
             Assert.Equal(1, ((ChartObjects)gantt.ChartObjects()).Count);
 
-            Assert.Equal(new[] { "Project" }, SheetNames(Export(WithMap("<ap:Topic><ap:Text PlainText='Undated'/></ap:Topic>"), true, false)));
+            Assert.Equal(new[] { "Project", "Ann" }, SheetNames(Export(WithMap("<ap:Topic><ap:Text PlainText='Undated'/><ap:Task Resources='Ann'/></ap:Topic>"), true, true)));
         }
 
         [Fact]
@@ -139,8 +139,8 @@ namespace zalmeRa.Tests
             Worksheet bob = Sheet(controller, "Bob");
 
             Assert.Equal(new[] { "Project", "Ann", "Bob" }, SheetNames(controller));
-            Assert.Equal(new object[] { "Task", "Description" }, new[] { 1, 2 }.Select(column => bob.Cells[2, column].Value2));
-            Assert.Equal(new object[] { "Total", "Duration", "Due date" }, new[] { 5, 6, 7 }.Select(column => bob.Cells[2, column].Value2));
+            Assert.Equal(new object[] { "Task", "Description", "Jan 2026", "Total" }, new[] { 1, 2, 3, 5 }.Select(column => bob.Cells[2, column].Value2));
+            Assert.Equal(new object[] { "Duration", "Due date" }, new[] { 6, 7 }.Select(column => bob.Cells[2, column].Value2));
             Assert.Equal(new object[] { "=Project!A4", "=Project!A5", "Total" }, new[] { 3, 4, 5 }.Select(row => bob.Cells[row, 1].Formula));
             Assert.StartsWith("=SUM(C3:D3", (string)bob.Cells[3, 5].Formula);
             Assert.Equal("=Project!F5", bob.Cells[4, 6].Formula);
@@ -162,7 +162,7 @@ namespace zalmeRa.Tests
             test.Task.DueDate = new DateTime(2026, 1, 16);
             test.Task.Resources = "Ann";
 
-            Click(controller, "btnUpdateSheet");
+            Assert.Null(MessageOf(() => Click(controller, "btnUpdateSheet")));
             Worksheet project = Sheet(controller, "Project");
 
             Assert.True(controller.Visible);
@@ -192,7 +192,7 @@ namespace zalmeRa.Tests
             project.Cells[5, 7].Value2 = "-";
             project.Cells[6, 7].Value2 = "";
 
-            Click(controller, "btnUpdateMap");
+            Assert.Null(MessageOf(() => Click(controller, "btnUpdateMap")));
             MM.Topic central = application.ActiveDocument.VisibleCentralTopic;
             MM.Topic design = central.AllSubTopics[1], sketch = design.AllSubTopics[1];
 

@@ -178,8 +178,7 @@ namespace zalmeRa.TwoWayXLS
             CurrentWorksheet.Cells[2, 2].Value2 = "Description";
             for (int Month = 0; Month <= MonthCount; Month++)
             {
-                CurrentWorksheet.Cells[2, Month + 3].Value2 = MinDate.AddMonths(Month);
-                CurrentWorksheet.Cells[2, Month + 3].NumberFormat = "mmm-yyyy";
+                CurrentWorksheet.Cells[2, Month + 3].Value2 = MinDate.AddMonths(Month).ToString("MMM yyyy");
             }
             CurrentWorksheet.Cells[2, MonthCount + 4].Value2 = "Total";
             CurrentWorksheet.Cells[2, MonthCount + 5].Value2 = "Duration";
