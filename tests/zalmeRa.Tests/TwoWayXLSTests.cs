@@ -88,6 +88,7 @@ namespace zalmeRa.Tests
             Assert.Equal((double)0xFF0000, project.Cells[4, 7].Interior.Color);
             Assert.Equal((double)0x00FFFF, project.Cells[5, 7].Interior.Color);
             Assert.Equal(new object[] { 1, 2, 1 }, new[] { 4, 5, 6 }.Select(row => project.Rows[row].OutlineLevel));
+            Assert.Equal(1, project.Cells[4, 4].FormatConditions.Count);
             Assert.True(project.AutoFilterMode);
         }
 
