@@ -19,8 +19,11 @@ namespace zalmeRa.Tests
             zalmeRa.Example.Host.Install();
         }
 
+        private readonly System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+
         public void Dispose()
         {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
                 form.Dispose();
@@ -29,12 +32,12 @@ namespace zalmeRa.Tests
 
         protected const string ap = "http://schemas.mindjet.com/MindManager/Application/2003";
 
-        /// <summary>The host with one map open: the topics are ap:Topic elements under the central topic.</summary>
-        protected static MM.Application WithMap(string topics, string centralText = "Project X")
+        /// <summary>The host with one map open: the topics are ap:Topic elements under the central topic "Project X".</summary>
+        protected static MM.Application WithMap(string topics)
         {
             MM.Application application = new MM.Application();
-            application.AllDocuments.AddExternalFromXmlString("<ap:Map xmlns:ap='" + ap + "'><ap:OneTopic><ap:Topic><ap:Text PlainText='"
-                + centralText + "'/><ap:SubTopics>" + topics + "</ap:SubTopics></ap:Topic></ap:OneTopic></ap:Map>", true, true);
+            application.AllDocuments.AddExternalFromXmlString("<ap:Map xmlns:ap='" + ap + "'><ap:OneTopic><ap:Topic><ap:Text PlainText='Project X'/>"
+                + "<ap:SubTopics>" + topics + "</ap:SubTopics></ap:Topic></ap:OneTopic></ap:Map>", true, true);
             return application;
         }
 
