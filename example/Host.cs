@@ -73,12 +73,13 @@ namespace zalmeRa.Example
         /// <summary>Writes what each installer wrote: InstallDir under HKLM, and the key under HKCU.</summary>
         public static void Install()
         {
+            string root = Root();
             foreach (string[] part in Parts)
             {
                 string key = @"Software\cyteZa!Coaching\" + part[1];
                 using (RegistryKey machine = Registry.LocalMachine.CreateSubKey(key))
                 {
-                    machine.SetValue("InstallDir", Path.Combine(Root(), part[0], "install") + Path.DirectorySeparatorChar);
+                    machine.SetValue("InstallDir", Path.Combine(root, part[0], "install") + Path.DirectorySeparatorChar);
                 }
                 Registry.CurrentUser.CreateSubKey(key).Close();
             }
