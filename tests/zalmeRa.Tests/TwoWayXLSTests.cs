@@ -174,6 +174,14 @@ namespace zalmeRa.Tests
             Assert.Equal("=Project!A7", Sheet(controller, "Gantt Chart").Cells[7, 1].Formula);
             Assert.Equal(new object[] { "=Project!A4", "=Project!A7", "Total" }, new[] { 3, 4, 5 }.Select(row => Sheet(controller, "Ann").Cells[row, 1].Formula));
             Assert.Equal("=Project!A5", Sheet(controller, "Cid").Cells[3, 1].Formula);
+
+            // A map without dates gets no Gantt chart at first; once dates are set, the update builds it.
+            MM.Application undated = WithMap("<ap:Topic><ap:Text PlainText='Undated'/></ap:Topic>");
+            frmController later = Export(undated, true, false);
+            undated.ActiveDocument.VisibleCentralTopic.AllSubTopics[1].Task.StartDate = new DateTime(2026, 1, 5);
+            undated.ActiveDocument.VisibleCentralTopic.AllSubTopics[1].Task.DueDate = new DateTime(2026, 1, 9);
+            Assert.Null(MessageOf(() => Click(later, "btnUpdateSheet")));
+            Assert.Equal(new[] { "Project", "Gantt Chart" }, SheetNames(later));
         }
 
         [Fact]
@@ -209,6 +217,11 @@ namespace zalmeRa.Tests
             Assert.Equal("", sketch.Task.Resources);
             Assert.Equal(-1, sketch.Task.Complete);
             Assert.Equal("-", project.Cells[6, 7].Value2);
+
+            // A row without an ID is left out.
+            project.Cells[6, 8].Value2 = null;
+            Assert.Null(MessageOf(() => Click(controller, "btnUpdateMap")));
+            Assert.True(controller.Visible);
         }
 
         [Fact]

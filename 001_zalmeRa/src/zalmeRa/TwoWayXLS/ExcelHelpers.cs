@@ -37,7 +37,8 @@ namespace zalmeRa.TwoWayXLS
         ///<summary>
         ///Converts Excel column numbers to letters.
         ///</summary>
-        ///<param name="excelColumn"> is the Excel column number, NOT the artificial column number.</param>
+        ///<param name="excelColumn"> is the 0-based column index (0 gives A, 26 gives AA): each caller
+        /// passes the Excel column number less one.</param>
 
         public static string ColumnLetter(int excelColumn)
         {

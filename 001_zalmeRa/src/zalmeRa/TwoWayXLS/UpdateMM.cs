@@ -30,7 +30,7 @@ namespace zalmeRa.TwoWayXLS
         // Update progress bar 
         ProgressForm.SetStep();
 
-        sXlID = xlProjectsheet.Cells[CurrentRow, 8].Value2.ToString();
+        sXlID = Convert.ToString(xlProjectsheet.Cells[CurrentRow, 8].Value2);
 
         // Find the topic from Excel, in the MM Document
         topicToUpdate = (MMJ.Topic)mmDocument.Range(MMJ.MmRange.mmRangeAllTopics).FindByGuid(sXlID);
@@ -53,14 +53,14 @@ namespace zalmeRa.TwoWayXLS
           ProgressForm.SetSubStatus("Processing topic '" + sTopicText + "'");
 
           tempRange = (Range)xlProjectsheet.Cells[CurrentRow, 2];
-          tempDate = DateTime.FromOADate((Convert.ToInt64(tempRange.Value2)));
+          tempDate = DateTime.FromOADate(Convert.ToDouble(tempRange.Value2)).Date;
           if (tempDate > ExcelHelpers.MinimumDate && tempDate != topicToUpdate.Task.StartDate)
           {
             topicToUpdate.Task.StartDate = tempDate;
           }
 
           tempRange = (Range)xlProjectsheet.Cells[CurrentRow, 3];
-          tempDate = DateTime.FromOADate((Convert.ToInt64(tempRange.Value2)));
+          tempDate = DateTime.FromOADate(Convert.ToDouble(tempRange.Value2)).Date;
           if (tempDate > ExcelHelpers.MinimumDate && tempDate != topicToUpdate.Task.DueDate)
           {
             topicToUpdate.Task.DueDate = tempDate;

@@ -54,7 +54,8 @@ namespace zalmeRa.TwoWayXLS
         Hashtable Resources = null;
         /// <summary>
         /// Builder objects are kept so UpdateExcel can call Update on the same instances; they stay
-        /// null until ToExcel creates them.
+        /// null until ToExcel creates them (or, for a Gantt chart that the map's dates first allow
+        /// later, UpdateExcel).
         /// </summary>
         ToProjectsheet ToExcelStart;
         ToGantt ToGanttStart;
@@ -192,8 +193,16 @@ namespace zalmeRa.TwoWayXLS
                 if (GenerateGantt && ToExcelStart.AllowGantt)
                 {
                     // Calls Update on the Gantt object built during ToExcel rather than creating a
-                    // new one.
-                    ToGanttStart.Update(MinDate, MaxDate, TotalRows);
+                    // new one; if the map had no dates then, the Gantt chart is built now.
+                    if (ToGanttStart == null)
+                    {
+                        ToGanttStart = new ToGantt(xlWorkbook, xlProjectsheet, ProgressForm);
+                        ToGanttStart.Export(MinDate, MaxDate, TotalRows);
+                    }
+                    else
+                    {
+                        ToGanttStart.Update(MinDate, MaxDate, TotalRows);
+                    }
                 }
 
                 if (GenerateTimesheets)
@@ -272,6 +281,7 @@ namespace zalmeRa.TwoWayXLS
 
         private void btnClose_Click(object sender, EventArgs e)
         {
+            ProgressForm.Close();
             CleanAndQuit();
         }
 
