@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Extensibility;
+using Microsoft.Win32;
 using Xunit;
 using zalmeRa.Example;
 using MM = Mindjet.MindManager.Interop;
@@ -30,6 +31,19 @@ namespace zalmeRa.Tests
             MM.ribbonTab tab = application.Ribbon.Tabs.Cast<MM.ribbonTab>().Single();
             Assert.Equal("urn:zalmeRa.VisualExportRibbonTab", tab.Uri);
             Assert.Equal("cyteZa!Visual Export", tab.DisplayName);
+
+            // Without its install key the add-in still loads and creates the tab.
+            Registry.LocalMachine.DeleteSubKeyTree(@"Software\cyteZa!Coaching\cyteZa!Visual Export Ribbon Tab");
+            MM.Application withoutKey = new MM.Application();
+            try
+            {
+                Host.Connect(withoutKey, new IDTExtensibility2[] { new zalmeRa.VisualExportRibbonTab.Connect() });
+            }
+            finally
+            {
+                Host.Install();
+            }
+            Assert.Equal(1, withoutKey.Ribbon.Tabs.Count);
         }
 
         [Fact]

@@ -49,6 +49,7 @@ namespace zalmeRa.TwoWayXLS
             RegistryKey hklm = Registry.LocalMachine;      // get installdirectory from registry
             RegistryKey productKey = hklm.OpenSubKey("Software\\cyteZa!Coaching\\cyteZa!2Way XLS add-in");
             InstallDir = productKey.GetValue("InstallDir") as string;
+            productKey.Close();
 
             // EN The following is to write a logfile for debugging purposes.
             // DE Der folgende Code schreibt ein Logfile als Debugging Hilfsmittel.
@@ -137,10 +138,11 @@ namespace zalmeRa.TwoWayXLS
 
         private void mmCommand_Click()
         {
-            // Shown modally; the start dialog itself launches the export, so nothing runs here
-            // after it closes.
+            // Shown modally; the start dialog itself launches the export, so nothing but its
+            // disposal runs here after it closes.
             frmStart start = new frmStart(mmApplication, InstallDir);
             start.ShowDialog();
+            start.Dispose();
         }
         #endregion
     }

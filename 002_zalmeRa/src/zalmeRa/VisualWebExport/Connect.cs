@@ -42,6 +42,7 @@ namespace zalmeRa.VisualWebExport
             // debug log and the getting-started map.
             RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\cyteZa!Coaching\\cyteZa!Visual Web Export");
             InstallDir = rk.GetValue("InstallDir") as string;
+            rk.Close();
 
             // Any failure while creating the log is swallowed, so construction still succeeds,
             // just without debug output.
@@ -111,6 +112,7 @@ namespace zalmeRa.VisualWebExport
             // ShowDialog is modal, so the click handler returns only once the dialog has closed.
             frmStart f = new frmStart(mmApplication, InstallDir);
             f.ShowDialog();
+            f.Dispose();
         }
     }
 

@@ -38,6 +38,7 @@ namespace zalmeRa.XLSImport
 			// license per user first.
 			RegistryKey cyteZaKey = Registry.LocalMachine.OpenSubKey(@"Software\cyteZa!Coaching\cyteZa!XLS Import");
 			InstallDir = cyteZaKey.GetValue("InstallDir") as string;
+			cyteZaKey.Close();
 			
 			// Make a text log for debugging.
 			try
@@ -127,6 +128,7 @@ namespace zalmeRa.XLSImport
 		{
             frmStart frm = new frmStart(mmApplication, InstallDir);
             frm.ShowDialog();			
+            frm.Dispose();
 		}
 		#endregion
 		

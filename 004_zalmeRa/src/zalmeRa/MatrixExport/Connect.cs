@@ -40,6 +40,7 @@ namespace zalmeRa.MatrixExport
             // value is not a string.
             RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\cyteZa!Coaching\cyteZa!Matrix Export");
             InstallDir = key.GetValue("InstallDir") as string;
+            key.Close();
 
             // Any failure to create the log file is swallowed, so the add-in still loads, just
             // without a debug listener.
@@ -164,6 +165,7 @@ namespace zalmeRa.MatrixExport
                 frmStart st = new frmStart(mmApplication, InstallDir);
                 // ShowDialog is modal, so the click handler returns only after frmStart closes.
                 st.ShowDialog();
+                st.Dispose();
             }
         }
     }

@@ -18,7 +18,8 @@ namespace zalmeRa.VisualExportRibbonTab
         public Connect()
         {
             RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\cyteZa!Coaching\cyteZa!Visual Export Ribbon Tab");
-            InstallDir = regKey.GetValue("InstallDir") as string;
+            InstallDir = regKey?.GetValue("InstallDir") as string;
+            regKey?.Close();
             try
             {
                 TextWriterTraceListener debugListener = new TextWriterTraceListener(File.CreateText(InstallDir + @"\debug.log"));
