@@ -65,8 +65,8 @@ namespace zalmeRa.OneWayXLS
 					Priority = currTopic.Task.Priority.ToString();
 							Duration = currTopic.Task.DurationInHours;
 					Resource = currTopic.Task.Resources;
-					StartDate = currTopic.Task.StartDate.ToString();
-					EndDate = currTopic.Task.DueDate.ToString();
+					StartDate = currTopic.Task.StartDate.ToString(new System.Globalization.CultureInfo("en-US"));
+					EndDate = currTopic.Task.DueDate.ToString(new System.Globalization.CultureInfo("en-US"));
 
 					// Get topic notes
 					Comments = currTopic.Notes.Text;
