@@ -19,9 +19,10 @@ namespace zalmeRa.MatrixExport
     {
         public MatrixConvert(string TemplateFile, string OutputFile, Mindjet.MindManager.Interop.Application applicationObject)
         {
+            System.Globalization.CultureInfo startingCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.IO.FileStream myFileStream = null, f = null;
             try
             {
-                System.Globalization.CultureInfo startingCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 // The culture is fixed to en-US so that culture-dependent formatting during the
                 // transform does not follow the user's settings.
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
@@ -39,7 +40,7 @@ namespace zalmeRa.MatrixExport
                 
                 XPathDocument myXPathDoc = new XPathDocument(xtr);
 
-                System.IO.FileStream myFileStream = System.IO.File.OpenRead
+                myFileStream = System.IO.File.OpenRead
                         (TemplateFile);
 
                 // Add the stream to a xmlReader.
@@ -58,7 +59,7 @@ namespace zalmeRa.MatrixExport
 
                 // The earlier delete matters because OpenWrite does not truncate; a shorter output
                 // would otherwise leave the tail of an older file.
-                System.IO.FileStream f = System.IO.File.OpenWrite(OutputFile);
+                f = System.IO.File.OpenWrite(OutputFile);
                 // The null argument list means the template receives no external parameters.
                 myXslTransform.Transform(myXPathDoc, null, f);
                 f.Close();
@@ -79,6 +80,11 @@ namespace zalmeRa.MatrixExport
             }
             catch(Exception e)
             {
+                // The lines above that close the files and restore the culture may have been
+                // skipped, so that is done here too.
+                if (f != null) f.Close();
+                if (myFileStream != null) myFileStream.Close();
+                System.Threading.Thread.CurrentThread.CurrentCulture = startingCulture;
                 // Shows the message and stack trace; the export stops there and nothing is
                 // rethrown.
                 MessageBox.Show("An error occured: \r\n" + e.Message + "\r\n" + e.StackTrace + "\r\n\r\nThe export process has been canceled.", "cyteZa!Matrix export");
