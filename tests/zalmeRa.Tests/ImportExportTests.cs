@@ -1,5 +1,5 @@
-// Jobs 11 to 13: XLS Import's templates and import, Matrix Export's templates and export, and
-// Getting started in each add-in.
+// XLS Import's templates and import, Matrix Export's templates and export, and Getting started
+// in each add-in.
 using System;
 using System.IO;
 using System.Linq;

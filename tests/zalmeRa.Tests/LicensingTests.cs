@@ -1,5 +1,5 @@
-// Jobs 3 and 10 (the licence check and its dialog, in 2Way XLS and XLS Import) and job 13's
-// refusal by Matrix Export's licence component. No text here is a valid licence.
+// The licence check and its dialog, in 2Way XLS and XLS Import, and the refusal by Matrix
+// Export's licence component. No text here is a valid licence.
 using System;
 using System.Windows.Forms;
 using Extensibility;

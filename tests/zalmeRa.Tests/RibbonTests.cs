@@ -1,4 +1,4 @@
-// Jobs 1 and 2: the Visual Export tab, and where each add-in's command lands.
+// The Visual Export tab, and where each add-in's command lands.
 using System.Collections.Generic;
 using System.Linq;
 using Extensibility;

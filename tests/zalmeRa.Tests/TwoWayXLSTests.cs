@@ -1,5 +1,5 @@
-// Jobs 3 to 9 and 11 of the 2Way XLS add-in: its start dialog, the export to Excel, updates each
-// way and closing the link, on the MindManager and Excel stand-ins.
+// The 2Way XLS add-in: its start dialog, the export to Excel, updates each way and closing the
+// link, on the MindManager and Excel stand-ins.
 using System;
 using System.Globalization;
 using System.Linq;
