@@ -110,7 +110,7 @@ namespace zalmeRa.TwoWayXLS
                 // rather than duplicated.
                 Mindjet.MindManager.Interop.RibbonGroup ribbongroup = cyteZaRibbon.CreateGrouponTab(ribbontab, "Export", "zalmeRa.VisualExportRibbonTab.Export", 1);
                 // The command button goes to position 0, the start of the group.
-                Mindjet.MindManager.Interop.RibbonButton ValueButton = ribbongroup.GroupControls.AddButton(mmCommand, 0);
+                ribbongroup.GroupControls.AddButton(mmCommand, 0);
 
             }
 

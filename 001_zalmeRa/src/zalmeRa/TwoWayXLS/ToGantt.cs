@@ -76,12 +76,12 @@ namespace zalmeRa.TwoWayXLS
                 Range ActEnd;
                 DateTime ActEndD;
                 ActEnd = (Range)xlProjectsheet.Range["C" + (i + 3), "C" + (i + 3)];
-                ActEndD = (DateTime)Convert.ToDateTime(DateTime.FromOADate((double)(Convert.ToDouble(ActEnd.Value2))));
+                ActEndD = DateTime.FromOADate(Convert.ToDouble(ActEnd.Value2));
 
                 Range ActStart;
                 DateTime ActStartD;
                 ActStart = (Range)xlProjectsheet.Range["B" + (i + 3), "B" + (i + 3)];
-                ActStartD = (DateTime)Convert.ToDateTime(DateTime.FromOADate((double)(Convert.ToDouble(ActStart.Value2))));
+                ActStartD = DateTime.FromOADate(Convert.ToDouble(ActStart.Value2));
 
                 TimeSpan ts = ActEndD.Subtract(ActStartD);
                 DurationDays = Convert.ToInt32(Math.Ceiling(ts.TotalDays));

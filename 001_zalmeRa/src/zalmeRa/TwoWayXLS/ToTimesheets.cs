@@ -80,7 +80,6 @@ namespace zalmeRa.TwoWayXLS
             }
 
             string CurrentValue;
-            string[] AllResources;
             Range Cell;
 
             for (CurrentRow = 0; CurrentRow <= TotalRows - 1; CurrentRow++)
@@ -90,15 +89,13 @@ namespace zalmeRa.TwoWayXLS
                 // NAME
 
                 Cell = xlProjectSheet.Range["G" + (CurrentRow + 4), "G" + (CurrentRow + 4)];
-                CurrentValue = Convert.ToString(Convert.ToString(Cell.Value2));
+                CurrentValue = Convert.ToString(Cell.Value2);
                 if (CurrentValue != "")
                 {
-                    AllResources = new string[50];
                     foreach (var Resource in CurrentValue.Split(new char[] { ',' }))
                     {
-                        var CleanResourceNew = Resource;
                         // Clear the beginning and end
-                        CleanResourceNew = CleanResourceNew.Trim();
+                        var CleanResourceNew = Resource.Trim();
                         if (CleanResourceNew != "-")
                         {
                             AddTaskToTimesheet(CleanResourceNew, CurrentRow);
@@ -134,7 +131,7 @@ namespace zalmeRa.TwoWayXLS
 
             // WARNING : If the number of day in period is important, a lot of column 
             // will be require. It is more important to clean the sheet correctly.
-            string CleanTaskName = Convert.ToString(xlProjectSheet.Range["A" + (CurrentRow + 4), "A" + (CurrentRow + 4)].Value2.ToString());
+            string CleanTaskName = xlProjectSheet.Range["A" + (CurrentRow + 4), "A" + (CurrentRow + 4)].Value2.ToString();
 
             ProgressForm.SetSubStatus("Adding '" + CleanTaskName + "' for " + Resource);
 
@@ -153,9 +150,9 @@ namespace zalmeRa.TwoWayXLS
             string DurationFormula = "=Project!F" + (CurrentRow + 4);
             CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 5].Formula = DurationFormula;
 
-            // Copy ParentUID
-            string ParentQuery = "=Project!C" + (CurrentRow + 4);
-            CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 6].Formula = ParentQuery;
+            // Copy due date
+            string DueDateFormula = "=Project!C" + (CurrentRow + 4);
+            CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 6].Formula = DueDateFormula;
             CurrentWorksheet.Cells[CurrentTimesheetRow + 3, MonthCount + 6].NumberFormat = "dd-mmm-yyyy;-;-;@";
 
             CurrentTimesheet.RowCount += 1;

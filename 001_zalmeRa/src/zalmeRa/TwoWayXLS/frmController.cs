@@ -248,7 +248,7 @@ namespace zalmeRa.TwoWayXLS
                     ProgressForm.Show();
 
                     // Update MindMaps with existing Excel sheet
-                    UpdateMM MMUpdater = new UpdateMM(mmDocument, xlProjectsheet, TotalRows, ProgressForm);
+                    new UpdateMM(mmDocument, xlProjectsheet, TotalRows, ProgressForm);
 
                     // The UpdateMM object is only constructed; its constructor performs the whole
                     // update before this line runs.
