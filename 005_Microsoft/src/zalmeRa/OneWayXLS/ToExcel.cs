@@ -41,7 +41,7 @@ namespace zalmeRa.OneWayXLS
 		int NewRowNumber = RowNumber;
 		int TopicCount = mmParentTopic.AllSubTopics.Count;
 		Topic currTopic;
-		Microsoft.Office.Interop.Excel.Range corners;
+		Microsoft.Office.Interop.Excel.Range range;
 
 			// Enumerate through all children topics
 			for (int i = 1; i <= TopicCount; i++) {
@@ -75,65 +75,65 @@ namespace zalmeRa.OneWayXLS
 					ProgressForm.SetStatus("Adding '" + currTopic.Text + "'");
 					
 					string A1Cell = "A" + (RowNumber + 3).ToString();
-					corners = ((Worksheet)xlProjectsheet).get_Range(A1Cell, A1Cell);
-					corners.Value2 = myValue;
+					range = xlProjectsheet.get_Range(A1Cell, A1Cell);
+					range.Value2 = myValue;
 
 					if (TopicLevel == 1) {
-						corners.Font.ColorIndex = 5;
+						range.Font.ColorIndex = 5;
 					}
 
 					if (TopicLevel < 3) {
-						corners.Font.Bold = true;
+						range.Font.Bold = true;
 					}
 					
-					if (StartDate.ToString() != "12/30/1899 12:00:00 AM") {
+					if (StartDate != "12/30/1899 12:00:00 AM") {
 						string B1Cell = "B" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(B1Cell, B1Cell);
-						corners.Value2 = currTopic.Task.StartDate;
+						range = xlProjectsheet.get_Range(B1Cell, B1Cell);
+						range.Value2 = currTopic.Task.StartDate;
 					}
 					else {
 						string B1Cell = "B" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(B1Cell, B1Cell);
-						corners.Value2 = "-";
+						range = xlProjectsheet.get_Range(B1Cell, B1Cell);
+						range.Value2 = "-";
 					}
 
-					if (EndDate.ToString() != "12/30/1899 12:00:00 AM") {
+					if (EndDate != "12/30/1899 12:00:00 AM") {
 						string C1Cell = "C" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(C1Cell, C1Cell);
-						corners.Value2 = currTopic.Task.DueDate;
+						range = xlProjectsheet.get_Range(C1Cell, C1Cell);
+						range.Value2 = currTopic.Task.DueDate;
 					}
 					else {
 						string C1Cell = "C" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(C1Cell, C1Cell);
-						corners.Value2 = "-";
+						range = xlProjectsheet.get_Range(C1Cell, C1Cell);
+						range.Value2 = "-";
 					}
 
 					if (PercentComplete.ToString() != "-1") {
 						string D1Cell = "D" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(D1Cell, D1Cell);
-						corners.Value2 = currTopic.Task.Complete;
+						range = xlProjectsheet.get_Range(D1Cell, D1Cell);
+						range.Value2 = currTopic.Task.Complete;
 					}
 					else {
 						string D1Cell = "D" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(D1Cell, D1Cell);
-						corners.Value2 = 0;
+						range = xlProjectsheet.get_Range(D1Cell, D1Cell);
+						range.Value2 = 0;
 					}
 
 					string E1Cell = "E" + (RowNumber + 3).ToString();
-					corners = ((Worksheet)xlProjectsheet).get_Range(E1Cell, E1Cell);
-					corners.Value2 = currTopic.Task.Priority;
+					range = xlProjectsheet.get_Range(E1Cell, E1Cell);
+					range.Value2 = currTopic.Task.Priority;
 
 					string F1Cell = "F" + (RowNumber + 3).ToString();
-					corners = ((Worksheet)xlProjectsheet).get_Range(F1Cell, F1Cell);
-					corners.Value2 = currTopic.Task.DurationInHours;
+					range = xlProjectsheet.get_Range(F1Cell, F1Cell);
+					range.Value2 = currTopic.Task.DurationInHours;
 
 					Comments = Comments.Replace('\r', ' ');
 					if (Comments != "")
 					{
 						string A1CellG = "A" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(A1CellG, A1CellG);
-						corners.AddComment(Comments);
-						corners.Comment.Shape.TextFrame.AutoSize = true;
+						range = xlProjectsheet.get_Range(A1CellG, A1CellG);
+						range.AddComment(Comments);
+						range.Comment.Shape.TextFrame.AutoSize = true;
 					}
 
 					if (Resource != "") {
@@ -152,16 +152,16 @@ namespace zalmeRa.OneWayXLS
 							Resources.Add(Resource, ResourceObject);
 						}
 						string G1Cell = "G" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(G1Cell, G1Cell);
-						corners.Interior.ColorIndex = ResourceObject;
+						range = xlProjectsheet.get_Range(G1Cell, G1Cell);
+						range.Interior.ColorIndex = ResourceObject;
 
-						corners.Value2 = currTopic.Task.Resources;
+						range.Value2 = currTopic.Task.Resources;
 
 					}
 					else {
 						string G1Cell = "G" + (RowNumber + 3).ToString();
-						corners = ((Worksheet)xlProjectsheet).get_Range(G1Cell, G1Cell);
-						corners.Value2 = "-";
+						range = xlProjectsheet.get_Range(G1Cell, G1Cell);
+						range.Value2 = "-";
 					}
 				}
 
@@ -173,8 +173,8 @@ namespace zalmeRa.OneWayXLS
 
 			if (RowNumber > NewRowNumber && TopicLevel > 1)
 			{
-				corners = xlProjectsheet.get_Range(NewRowNumber + 4 + ":" + (RowNumber + 3), Type.Missing);
-				corners.Group(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+				range = xlProjectsheet.get_Range(NewRowNumber + 4 + ":" + (RowNumber + 3), Type.Missing);
+				range.Group(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 			}
 			return RowNumber;
 		}
