@@ -124,7 +124,7 @@ namespace cyteZa
 			}
 
 			// If command is not found, add it to collection
-			Command cNew = (Command)commands.Add( this.addInName, commandName);
+			Command cNew = commands.Add( this.addInName, commandName);
 			cNew.Caption = caption;
 			cNew.BasicCommand = isBasicCommand;
 

@@ -84,7 +84,7 @@ namespace zalmeRa.MatrixExport
             {
                 // The constructor performs the whole export, so the instance is not used
                 // afterwards.
-                MatrixConvert s = new MatrixConvert(TemplateFileName,
+                new MatrixConvert(TemplateFileName,
                                             saveFileDialog1.FileName,
                                             mmApplication);
             }
@@ -102,7 +102,6 @@ namespace zalmeRa.MatrixExport
             this.Close();
         }
 
-#region Windows Form Designer generated code
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -237,7 +236,5 @@ namespace zalmeRa.MatrixExport
 
 		}
 		#endregion
-
-        #endregion
 	}
 }
