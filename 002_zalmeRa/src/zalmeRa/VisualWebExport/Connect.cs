@@ -62,8 +62,8 @@ namespace zalmeRa.VisualWebExport
         {
             mmApplication = (Application)application;
             addInInstance = addInInst;
-            cyteZa.Ribbon h = new cyteZa.Ribbon(mmApplication, AddInName);
-            mmCommand = h.CreateCommand(AddInName, "cyteZa!Visual Web Export", false);
+            cyteZa.Ribbon cyteZaRibbon = new cyteZa.Ribbon(mmApplication, AddInName);
+            mmCommand = cyteZaRibbon.CreateCommand(AddInName, "cyteZa!Visual Web Export", false);
             mmCommand.Click += mmCommand_Click;
             mmCommand.UpdateState += mmCommand_UpdateState;
         }
@@ -82,14 +82,14 @@ namespace zalmeRa.VisualWebExport
 
         public void OnStartupComplete(ref System.Array custom)
         {
-            cyteZa.Ribbon h = new cyteZa.Ribbon(mmApplication, AddInName);
+            cyteZa.Ribbon cyteZaRibbon = new cyteZa.Ribbon(mmApplication, AddInName);
 
-            ribbonTab rTab = h.FindRibbonTab("urn:zalmeRa.VisualExportRibbonTab");
+            ribbonTab rTab = cyteZaRibbon.FindRibbonTab("urn:zalmeRa.VisualExportRibbonTab");
             // The ribbon tab is preferred, with the command as button 0 of a new Export group; the
             // dynamic export menu is the fallback.
             if (rTab != null)
             {
-                ribbonGroup rGroup = h.CreateGrouponTab(rTab, "Export", AddInName + ".VisualExportRibbonTab.Export", 1);
+                ribbonGroup rGroup = cyteZaRibbon.CreateGrouponTab(rTab, "Export", AddInName + ".VisualExportRibbonTab.Export", 1);
                 rGroup.GroupControls.AddButton(mmCommand, 0);
             }
             else

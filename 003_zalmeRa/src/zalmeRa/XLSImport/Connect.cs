@@ -61,8 +61,8 @@ namespace zalmeRa.XLSImport
 		{
 			this.mmApplication = (Mindjet.MindManager.Interop.Application)application;
 			this.addInInstance = addInInst;
-			cyteZa.Ribbon r = new cyteZa.Ribbon(mmApplication, AddInName);
-			this.mmCommand = r.CreateCommand(AddInName, "cyteZa!XLS import", false);
+			cyteZa.Ribbon cyteZaRibbon = new cyteZa.Ribbon(mmApplication, AddInName);
+			this.mmCommand = cyteZaRibbon.CreateCommand(AddInName, "cyteZa!XLS import", false);
 			this.mmCommand.Click += mmCommand_Click;
 			this.mmCommand.UpdateState += mmCommand_UpdateState;
 		}
@@ -89,15 +89,15 @@ namespace zalmeRa.XLSImport
 		/// <summary>Called after the host application has finished loading.</summary>
 		public void OnStartupComplete(ref Array custom)
 		{
-            cyteZa.Ribbon r = new cyteZa.Ribbon(mmApplication, AddInName);
+            cyteZa.Ribbon cyteZaRibbon = new cyteZa.Ribbon(mmApplication, AddInName);
 
 			// When a ribbon tab with this id exists, it gets an Import group holding the command.
 			// Otherwise the command goes into the host's import dynamic menu, so it appears in
 			// exactly one place.
-			ribbonTab t = r.FindRibbonTab("urn:zalmeRa.VisualExportRibbonTab");
-			if( t != null ){
-                RibbonGroup g = r.CreateGrouponTab(t,"Import", "zalmeRa.VisualExportRibbonTab.Import");
-			    g.GroupControls.AddButton(mmCommand, 0);
+			ribbonTab ribbontab = cyteZaRibbon.FindRibbonTab("urn:zalmeRa.VisualExportRibbonTab");
+			if( ribbontab != null ){
+                RibbonGroup ribbongroup = cyteZaRibbon.CreateGrouponTab(ribbontab,"Import", "zalmeRa.VisualExportRibbonTab.Import");
+			    ribbongroup.GroupControls.AddButton(mmCommand, 0);
 			}
 			else{
 				// create dynamic menu
