@@ -49,9 +49,9 @@ namespace zalmeRa.TwoWayXLS
             // The quotient picks the lead letter and the remainder the trailing one; for example
             // 28 gives 1 and 2, so 65 'A' and 67 'C', giving "AC".
             int leadch = excelColumn / 26;
-            int tralch = excelColumn % 26;
+            int trailch = excelColumn % 26;
             leadch = leadch + 64; //convert lead character
-            tralch = tralch + 65;
+            trailch = trailch + 65;
        
             // A zero quotient gives a blank lead character that Trim removes, leaving one letter;
             // for example 3 gives "D".
@@ -60,7 +60,7 @@ namespace zalmeRa.TwoWayXLS
                 else
                    leadchar = ' ';
             
-            trailchar = (char)tralch;
+            trailchar = (char)trailch;
             rstr = leadchar.ToString() + trailchar.ToString();
             str = rstr.Trim();
             return str;

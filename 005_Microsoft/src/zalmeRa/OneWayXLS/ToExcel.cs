@@ -29,7 +29,7 @@ namespace zalmeRa.OneWayXLS
 		private int GenerateTopics(Topic mmParentTopic, int TopicLevel, int RowNumber) {
 
 		string Resource;
-		int ResourceObject;
+		int ResourceColorIndex;
 		float PercentComplete;
 		int Duration;
 		string Priority;
@@ -145,15 +145,15 @@ namespace zalmeRa.OneWayXLS
 
 						// Do we have a record of this resource
 						if (Resources.ContainsKey(Resource)) {
-							ResourceObject = Convert.ToInt32(Resources[Resource]);
+							ResourceColorIndex = Convert.ToInt32(Resources[Resource]);
 						}
 						else {
-							ResourceObject = Resources.Count + 5;
-							Resources.Add(Resource, ResourceObject);
+							ResourceColorIndex = Resources.Count + 5;
+							Resources.Add(Resource, ResourceColorIndex);
 						}
 						string G1Cell = "G" + (RowNumber + 3).ToString();
 						range = xlProjectsheet.get_Range(G1Cell, G1Cell);
-						range.Interior.ColorIndex = ResourceObject;
+						range.Interior.ColorIndex = ResourceColorIndex;
 
 						range.Value2 = currTopic.Task.Resources;
 
