@@ -250,7 +250,7 @@ namespace zalmeRa.TwoWayXLS
 
             //Formatting topics
             xlProjectsheet.Range["A4", "A" + (TotalRows + 3)].Cells.Interior.ColorIndex = 36;
-            xlProjectsheet.Range["A3", "G" + (TotalRows + 3)].Cells.Borders.LineStyle = 1;
+            xlProjectsheet.Range["A3", "G" + (TotalRows + 3)].Cells.Borders.LineStyle = XlLineStyle.xlContinuous;
             xlProjectsheet.Range["B4", "B" + (TotalRows + 3)].NumberFormat = "dd-mmm-yyyy;-;-;@";
             xlProjectsheet.Range["C4", "C" + (TotalRows + 3)].NumberFormat = "dd-mmm-yyyy;-;-;@";
 
